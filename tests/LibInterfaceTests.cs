@@ -1,0 +1,38 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using LibInterface;
+using Xunit;
+
+namespace AddInKit.Tests
+{
+    public class LibInterfaceTests
+    {
+        [Fact]
+        public void GetUrlNamesTheTcpSessionOnThePort()
+        {
+            Assert.Equal("tcp://localhost:8003/SollaVexSession", Server.GetUrl(8003));
+        }
+
+        [Theory]
+        [InlineData("1.2.3.4", "2.0.0.0", true)]
+        [InlineData("1.2.3.4", "1.2.2.9", false)]
+        [InlineData("1.2.3.4", "1.2.3.4", true)]
+        [InlineData("1.2.3.4", "1.2.3.3", false)]
+        public void CorrectLibInterfaceVersionsAcceptsASessionNotOlderThanTheApplication(string app, string session, bool correct)
+        {
+            Assert.Equal(correct, Server.CorrectLibInterfaceVersions(app, session));
+        }
+
+        [Fact]
+        public void SollaVexExceptionKeepsItsMessageThroughSerialization()
+        {
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new SollaVexException("Unknown set: Specimen9"));
+            stream.Position = 0;
+
+            var received = (SollaVexException)new BinaryFormatter().Deserialize(stream);
+
+            Assert.Equal("Unknown set: Specimen9", received.Message);
+        }
+    }
+}
