@@ -34,5 +34,32 @@ namespace AddInKit.Tests
 
             Assert.Equal("Unknown set: Specimen9", received.Message);
         }
+
+        [Fact]
+        public void APublishedSetGivesItsValuesAndTakesNewOnesAcrossTheChannel()
+        {
+            using (var application = new StandInApplication())
+            {
+                IDataset set = RemotableClient.GetSessionInterface(application.Port);
+                int exx = set.GetVariableIndex("exx");
+
+                Assert.Equal("Specimen1", set.VisualName);
+                Assert.Equal(0.00091, set.GetValue(1, 2, exx));
+                set.SetValue(1, 2, exx, 0.5);
+                Assert.Equal(0.5, RemotableClient.GetSessionInterface(application.Port).GetValue(1, 2, exx));
+            }
+        }
+
+        [Fact]
+        public void ASollaVexExceptionOfTheApplicationReachesTheCallerWithItsMessage()
+        {
+            using (var application = new StandInApplication())
+            {
+                IDataset set = RemotableClient.GetSessionInterface(application.Port);
+
+                var error = Assert.Throws<SollaVexException>(() => set.GetVariableUnit("nope"));
+                Assert.Contains("nope", error.Message);
+            }
+        }
     }
 }
