@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using LibInterface;
 
 namespace LibApp
 {
@@ -12,6 +13,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SollaVexDataSession(string SessionID)
         {
+            InterfaceToApplication = RemotableClient.GetSessionInterface(SessionID);
         }
         #pragma warning restore CS0169
 
@@ -22,7 +24,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetSessionInterfaceVersion()
         {
-            return default(string);
+            return typeof(IDataset).Assembly.GetName().Version.ToString();
         }
 
         /// <summary>
@@ -32,7 +34,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetAppInterfaceVersion()
         {
-            return default(string);
+            return ((IDataset)InterfaceToApplication).GetInterfaceVersion();
         }
 
         /// <summary>
@@ -44,7 +46,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetWorkingDir()
         {
-            return default(string);
+            return ((IDataset)InterfaceToApplication).GetWorkingDir();
         }
 
         /// <summary>
@@ -56,13 +58,13 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetAccessibleDatasets()
         {
-            return default(string);
+            return ((IDataset)InterfaceToApplication).ListDatasets();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int TreeDatasetCount()
         {
-            return default(int);
+            return ((IDataset)InterfaceToApplication).TreeDatasetCount;
         }
 
         /// <summary>
@@ -73,7 +75,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string UI_SelectDataset(string Question)
         {
-            return default(string);
+            return ((IDataset)InterfaceToApplication).SelectDataset(Question);
         }
 
         /// <summary>
@@ -85,7 +87,9 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Optimisation_WaitForNextIteration()
         {
-            return true;
+            IDataset application = (IDataset)InterfaceToApplication;
+            application.WaitWhileSollaVexOptimising();
+            return application.GetIterativeStatus() == (int)OptimisationHandler.OptimisationStatus.PerformNextIteration;
         }
     }
 }

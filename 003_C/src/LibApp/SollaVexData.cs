@@ -17,13 +17,14 @@ namespace LibApp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         LibInterface.IDataset InterfaceToApplication(SollaVexDataSession session)
         {
-            return null;
+            return (LibInterface.IDataset)session.InterfaceToApplication;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [Obsolete("This method is deprecated, please use SollaVexDataSession instead.")]
         public SollaVexData(string SessionID)
         {
+            InterfaceToDataset = LibInterface.RemotableClient.GetSessionInterface(SessionID);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -32,7 +33,7 @@ namespace LibApp
                         SollaVexDataSelection Files
             )
         {
-
+            InterfaceToDataset = InterfaceToApplication(Parent).LoadFromArray(Files.DataName, Files.GetSelection());
         }
 
         /// <summary>
@@ -46,7 +47,7 @@ namespace LibApp
                         string DataSetID
             )
         {
-
+            InterfaceToDataset = InterfaceToApplication(Parent).LoadTreeSet(DataSetID);
         }
 
 
@@ -61,13 +62,13 @@ namespace LibApp
                         int DataSetIndex
             )
         {
-
+            InterfaceToDataset = InterfaceToApplication(Parent).LoadTreeSet(DataSetIndex);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SollaVexData(object InterfaceToDataset)
         {
-
+            this.InterfaceToDataset = (LibInterface.IDataset)InterfaceToDataset;
         }
 
         /// <summary>
@@ -85,7 +86,7 @@ namespace LibApp
                         bool CopyProgressVars
             )
         {
-
+            InterfaceToDataset = Parent.InterfaceToDataset.GenerateEmptySet(Name, CopyConstantVars, CopyProgressVars);
         }
 
         /// <summary>
@@ -312,7 +313,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return InterfaceToDataset.VisualName;
             }
         }
 
@@ -327,7 +328,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.DataCount;
             }
         }
 
@@ -341,7 +342,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.SourceCount;
             }
         }
 
@@ -355,7 +356,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.VarsCount;
             }
         }
 
@@ -369,7 +370,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.DatasetVarsCount;
             }
         }
 
@@ -383,7 +384,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.GlobalVarsCount;
             }
         }
 

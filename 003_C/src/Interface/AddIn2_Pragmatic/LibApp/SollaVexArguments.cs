@@ -19,7 +19,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         private IDataset GetInterfaceToApplication(SollaVexDataSession session)
         {
-            return null;
+            return (IDataset)session.InterfaceToApplication;
         }
 
         /// <summary>
@@ -29,6 +29,7 @@ namespace LibApp
         [SuppressMessage("Gendarme.Rules.BadPractice", "PreferUnsingMarshaledMethodsRule")]
         public SollaVexArguments(SollaVexDataSession SollaVexSession)
         {
+            InterfaceToApplication = GetInterfaceToApplication(SollaVexSession);
         }
 
         /// <summary>
@@ -37,6 +38,13 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddArgument(string ArgumentName, string ArgumentDescription)
         {
+            if (ArgumentNames != "")
+            {
+                ArgumentNames += ";";
+                ArgumentDescriptions += ";";
+            }
+            ArgumentNames += ArgumentName;
+            ArgumentDescriptions += ArgumentDescription;
         }
 
         /// <summary>
@@ -45,6 +53,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void UI_AskArguments(string MainDescription)
         {
+            ArgumentValues = InterfaceToApplication.UI_AskArguments(ArgumentNames, ArgumentDescriptions, MainDescription).Split(';');
         }
 
         /// <summary>
@@ -53,7 +62,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetArgument(int indexArgument)
         {
-            return null;
+            return ArgumentValues[indexArgument];
         }
 
         /// <summary>
@@ -62,7 +71,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double GetArgument_AsDouble(int indexArgument)
         {
-            return default;
+            return Convert.ToDouble(GetArgument(indexArgument));
         }
     }
 }
