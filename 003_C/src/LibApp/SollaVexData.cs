@@ -96,7 +96,7 @@ namespace LibApp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string UI_SelectDatasetVariables()
         {
-            return null;
+            return InterfaceToDataset.UI_SelectDatasetVariables();
         }
 
 
@@ -108,7 +108,7 @@ namespace LibApp
         [Category("General")]
         public void Visualise()
         {
-
+            InterfaceToDataset.VisualiseData();
         }
 
 
@@ -120,7 +120,7 @@ namespace LibApp
         [Category("General")]
         public void SendToSollaVex()
         {
-
+            InterfaceToDataset.ImportInSollaVex();
         }
 
 
@@ -132,6 +132,25 @@ namespace LibApp
         [Category("Obsolete")]
         public void Save()
         {
+            System.Text.StringBuilder csv = new System.Text.StringBuilder("TimeIndex,PointID");
+            for (int var = 0; var < NumberOfVariables; var++)
+            {
+                csv.Append("," + GetVariableTag(var));
+            }
+            csv.AppendLine();
+            for (int time = 0; time < NumberOfTimeSteps; time++)
+            {
+                for (int point = 0; point < NumberOfDataPoints; point++)
+                {
+                    csv.Append(time + "," + point);
+                    foreach (double value in InterfaceToDataset.GetValues(point, time))
+                    {
+                        csv.Append("," + value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                    csv.AppendLine();
+                }
+            }
+            System.IO.File.WriteAllText(System.IO.Path.Combine(InterfaceToDataset.GetWorkingDir(), DatasetName + ".csv"), csv.ToString());
         }
 
 
@@ -151,7 +170,7 @@ namespace LibApp
         [Argument("VarIndex", "index of the non-constant variable. Ranges between [0 :NumberOfVariables[", typeof(int))]
         public double GetValue(int PointID, int TimeIndex, int VarIndex)
         {
-            return 0;
+            return InterfaceToDataset.GetValue(PointID, TimeIndex, VarIndex);
         }
 
         /// <summary>
@@ -170,7 +189,7 @@ namespace LibApp
         [Argument("Value", "Double value to store", typeof(double))]
         public void SetValue(int PointID, int TimeIndex, int VarIndex, double Value)
         {
-
+            InterfaceToDataset.SetValue(PointID, TimeIndex, VarIndex, Value);
         }
 
 
@@ -201,7 +220,7 @@ namespace LibApp
                     int var2, double Value2,
                     int var3, double Value3)
         {
-
+            InterfaceToDataset.SetVector(PointID, time, var1, Value1, var2, Value2, var3, Value3);
         }
 
         /// <summary>
@@ -224,7 +243,7 @@ namespace LibApp
         public void SetVector_byArray(int PointID,
                     int var1, int var2, int var3, double[] Values)
         {
-
+            InterfaceToDataset.SetVector_byArray(PointID, var1, var2, var3, Values);
         }
 
         /// <summary>
@@ -241,7 +260,7 @@ namespace LibApp
         [Argument("Value", "Double value to store", typeof(double))]
         public void SetConstantValue(int TimeIndex, int VarIndex, double Value)
         {
-
+            InterfaceToDataset.SetDatasetValue(TimeIndex, VarIndex, Value);
         }
 
         /// <summary>
@@ -256,7 +275,7 @@ namespace LibApp
         [Argument("VarIndex", "index of the non-constant variable. Ranges between [0 :NumberOfVariables[", typeof(int))]
         public double GetConstantValue(int TimeIndex, int VarIndex)
         {
-            return 0;
+            return InterfaceToDataset.GetDatasetValue(TimeIndex, VarIndex);
         }
 
         /// <summary>
@@ -269,7 +288,7 @@ namespace LibApp
         [Argument("Tag", "Tag of the variable", typeof(string))]
         public string GetProcessValue(string Tag)
         {
-            return null;
+            return InterfaceToDataset.GetGlobalValue(Tag);
         }
 
         /// <summary>
@@ -284,7 +303,7 @@ namespace LibApp
         [Argument("Value", "Value to store in the setting.", typeof(string))]
         public void SetProcessValue(string Tag, string Value)
         {
-
+            InterfaceToDataset.SetGlobalValue(Tag, Value);
         }
 
 
@@ -298,7 +317,7 @@ namespace LibApp
         [Argument("index", "Index of the setting. Index of the setting will be [0 : NumberOfIdentificationSettings[", typeof(int))]
         public string GetProcessVariableTag(int index)
         {
-            return null;
+            return InterfaceToDataset.GetGlobalVarTag(index);
         }
 
 
@@ -399,7 +418,7 @@ namespace LibApp
         [Argument("Tag", "Tag of the variable", typeof(string))]
         public string GetVariableUnit(string VarTag)
         {
-            return null;
+            return InterfaceToDataset.GetVariableUnit(VarTag);
         }
 
 
@@ -414,7 +433,7 @@ namespace LibApp
         [Argument("Tag", "Tag of the variable", typeof(string))]
         public string GetVariableDescription(string VarTag)
         {
-            return null;
+            return InterfaceToDataset.GetVariableDescription(VarTag);
         }
 
         /// <summary>
@@ -427,7 +446,7 @@ namespace LibApp
         [Argument("VarIndex", "Index of the non-constant variable. Index ranges between [0 : NumberOfVariables[", typeof(int))]
         public string GetVariableTag(int VarIndex)
         {
-            return null;
+            return InterfaceToDataset.GetVariableTag(VarIndex);
         }
 
 
@@ -441,7 +460,7 @@ namespace LibApp
         [Argument("VarIndex", "Index of the constant variable. Index ranges between [0 : NumberOfConstantVariables[", typeof(int))]
         public string GetConstantVariableTag(int VarIndex)
         {
-            return null;
+            return InterfaceToDataset.GetDatasetVariableTag(VarIndex);
         }
 
 
@@ -455,7 +474,7 @@ namespace LibApp
         [Argument("VarTag", "Tag of the variable", typeof(string))]
         public int GetVariableIndex(string VarTag)
         {
-            return 0;
+            return InterfaceToDataset.GetVariableIndex(VarTag);
         }
 
 
@@ -469,7 +488,7 @@ namespace LibApp
         [Argument("time", "timestep  ranges between [0 :  NumberOfTimeSteps[", typeof(int))]
         public string GetTimeDescription(int time)
         {
-            return null;
+            return InterfaceToDataset.GetTimeDescription(time);
         }
 
         /// <summary>
@@ -480,7 +499,7 @@ namespace LibApp
         [Category("General")]
         public string ListVariables()
         {
-            return null;
+            return InterfaceToDataset.ListVariables();
         }
 
         /// <summary>
@@ -492,7 +511,7 @@ namespace LibApp
         [Argument("VarTag", "Tag of the variable", typeof(string))]
         public bool VariableExists(string VarTag)
         {
-            return true;
+            return InterfaceToDataset.VariableExists(VarTag);
         }
 
 
@@ -506,7 +525,7 @@ namespace LibApp
         [Argument("VarTag", "Tag of the variable", typeof(string))]
         public bool isValuesVariable(string VarTag)
         {
-            return true;
+            return InterfaceToDataset.IsVar(VarTag);
         }
 
 
@@ -520,7 +539,7 @@ namespace LibApp
         [Argument("VarTag", "Tag of the variable", typeof(string))]
         public bool isConstantValuesVariable(string VarTag)
         {
-            return true;
+            return InterfaceToDataset.IsDatasetVar(VarTag);
         }
 
 
@@ -534,7 +553,7 @@ namespace LibApp
         [Argument("VarTag", "Tag of the variable", typeof(string))]
         public bool isProcessValuesVariable(string VarTag)
         {
-            return true;
+            return InterfaceToDataset.IsGlobalVar(VarTag);
         }
 
         /// <summary>
@@ -547,7 +566,7 @@ namespace LibApp
         [Argument("VarTag", "Tag of the variable", typeof(string))]
         public string GetVariableType(string VarTag)
         {
-            return null;
+            return InterfaceToDataset.GetVariableType(VarTag);
         }
 
 
@@ -561,7 +580,7 @@ namespace LibApp
         [Argument("Name", "New name of the dataset", typeof(string))]
         public void SetName(string Name)
         {
-
+            InterfaceToDataset.SetName(Name);
         }
 
 
@@ -579,7 +598,7 @@ namespace LibApp
         [Argument("Unit", "Unit of the variable", typeof(string))]
         public void AddVariable(string name, string Tag, string Unit)
         {
-
+            InterfaceToDataset.AddVariable(name, Tag, Unit);
         }
 
 
@@ -597,7 +616,7 @@ namespace LibApp
         [Argument("Unit", "Unit of the variable", typeof(string))]
         public void AddConstantVariable(string name, string Tag, string Unit)
         {
-
+            InterfaceToDataset.AddDatasetVariable(name, Tag, Unit);
         }
 
 
@@ -615,7 +634,7 @@ namespace LibApp
         [Argument("Unit", "Unit of the variable", typeof(string))]
         public void AddProcessVariable(string name, string Tag, string Unit)
         {
-
+            InterfaceToDataset.AddGlobalVariable(name, Tag, Unit);
         }
 
 
@@ -629,7 +648,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.GetImageWidth();
             }
         }
 
@@ -641,7 +660,7 @@ namespace LibApp
         [Category("General")]
         public int GetImageWidth()
         {
-            return 0;
+            return InterfaceToDataset.GetImageWidth();
         }
 
         /// <summary>
@@ -654,7 +673,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.GetImageHeight();
             }
         }
 
@@ -666,7 +685,7 @@ namespace LibApp
         [Description("Get the height of the reference image in pixels")]
         public int GetImageHeight()
         {
-            return 0;
+            return InterfaceToDataset.GetImageHeight();
         }
 
         /// <summary>
@@ -679,7 +698,7 @@ namespace LibApp
         [Argument("PointID", "ID of the data point. Ranges between [0 :NumberOfDataPoints[", typeof(int))]
         public int GetImageCoordinateX(int PointID)
         {
-            return 0;
+            return InterfaceToDataset.GetPicCoordinate(PointID)[0];
         }
 
         /// <summary>
@@ -692,7 +711,7 @@ namespace LibApp
         [Argument("PointID", "ID of the data point. Ranges between [0 :NumberOfDataPoints[", typeof(int))]
         public int GetImageCoordinateY(int PointID)
         {
-            return 0;
+            return InterfaceToDataset.GetPicCoordinate(PointID)[1];
         }
 
 
@@ -706,7 +725,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return InterfaceToDataset.SetContainsDisplacements();
             }
         }
 
@@ -721,7 +740,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return InterfaceToDataset.SetContainsStrains();
             }
         }
 
@@ -736,7 +755,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return InterfaceToDataset.SetContainsStresses();
             }
         }
 
@@ -751,7 +770,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return InterfaceToDataset.SetContainsTimeData();
             }
         }
 
@@ -766,7 +785,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return InterfaceToDataset.SetContainsForceData();
             }
         }
 
@@ -778,7 +797,7 @@ namespace LibApp
         [Category("General")]
         public double GetCameraParameter(int Camera,string PropertyTag)
         {
-            return 0;
+            return InterfaceToDataset.GetCameraParameter(Camera, PropertyTag);
         }
 
         /// <summary>
@@ -788,7 +807,7 @@ namespace LibApp
         [Description("Get the stereo configuration between two cameras")]
         public double GetStereoParameter(int Camera0,int Camera1, string PropertyTag)
         {
-            return 0;
+            return InterfaceToDataset.GetStereoParameter(Camera0, Camera1, PropertyTag);
         }
 
         /// <summary>
@@ -801,7 +820,7 @@ namespace LibApp
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return 0;
+                return InterfaceToDataset.NumberOfCameras;
             }
         }
 
@@ -812,7 +831,7 @@ namespace LibApp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int GetLDSFPointID(int PointID)
         {
-            return 0;
+            return InterfaceToDataset.GetLDSFPointID(PointID);
         }
 
         /// <summary>
@@ -822,7 +841,7 @@ namespace LibApp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SollaVexData GetDestinationDataSet_CMAT(SollaVexDataSession dataSession, string SetID)
         {
-            return null;
+            return new CMATCompatibility(this).GetDestinationDataSet_CMAT(dataSession, SetID);
         }
 
         public enum VarTags
@@ -929,12 +948,21 @@ namespace LibApp
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CMATCompatibility(SollaVexData dataSet)
         {
-
+            origin = dataSet;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SollaVexData GetDestinationDataSet_CMAT(SollaVexDataSession dataSession,string SetID)
         {
-            return null;
+            SollaVexData destination = new SollaVexData(dataSession, SetID);
+            foreach (SollaVexData.VarTags stress in new[] { SollaVexData.VarTags.sxx, SollaVexData.VarTags.syy, SollaVexData.VarTags.sxy })
+            {
+                if (!destination.VariableExists(stress.ToString()))
+                {
+                    DescriptionAttribute description = (DescriptionAttribute)typeof(SollaVexData.VarTags).GetField(stress.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0];
+                    destination.AddVariable(description.Description, stress.ToString(), "");
+                }
+            }
+            return destination;
         }
     }
 }

@@ -37,6 +37,9 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ArgumentAttribute(string Name, string Description, Type type)
         {
+            argName = Name;
+            argDescription = Description;
+            argType = type;
         }
     }
 }

@@ -14,6 +14,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DOTNetCompatibility(SollaVexData dataSet)
         {
+            origin = dataSet;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -22,7 +23,7 @@ namespace LibApp
         [Argument("TimeIndex", "index of time. Ranges between [0 :NumberOfTimeSteps[", typeof(int))]
         public double[] GetAllVariables(int PointID, int TimeIndex)
         {
-            return null;
+            return origin.InterfaceToDataset.GetValues(PointID, TimeIndex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -31,7 +32,7 @@ namespace LibApp
         [Argument("VarIndex", "index of the non-constant variable. Ranges between [0 :NumberOfVariables[", typeof(int))]
         public double[] GetTimeHistory(int PointID, int VarIndex)
         {
-            return null;
+            return origin.InterfaceToDataset.GetTimeHistory(PointID, VarIndex);
         }
     }
     #endregion
@@ -45,6 +46,7 @@ namespace LibApp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PythonCompatibility(SollaVexData dataSet)
         {
+            origin = dataSet;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -53,7 +55,7 @@ namespace LibApp
         [Argument("TimeIndex", "index of time. Ranges between [0 :NumberOfTimeSteps[", typeof(int))]
         public double[] GetAllVariables(int PointID, int TimeIndex)
         {
-            return null;
+            return origin.InterfaceToDataset.GetValues(PointID, TimeIndex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -62,7 +64,7 @@ namespace LibApp
         [Argument("VarIndex", "index of the non-constant variable. Ranges between [0 :NumberOfVariables[", typeof(int))]
         public double[] GetTimeHistory(int PointID, int VarIndex)
         {
-            return null;
+            return origin.InterfaceToDataset.GetTimeHistory(PointID, VarIndex);
         }
     }
     #endregion
