@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using LibInterface;
@@ -47,6 +48,19 @@ namespace AddInKit.Tests
                 Assert.Equal(0.00091, set.GetValue(1, 2, exx));
                 set.SetValue(1, 2, exx, 0.5);
                 Assert.Equal(0.5, RemotableClient.GetSessionInterface(application.Port).GetValue(1, 2, exx));
+            }
+        }
+
+        [Fact]
+        public void PublishingOnTheNextFreePortReportsNoError()
+        {
+            using (var application = new StandInApplication())
+            {
+                // The channels of another domain, as in an application of its own: the port of the stand-in is taken.
+                AppDomain domain = AppDomain.CreateDomain("SollaVex", null, AppDomain.CurrentDomain.SetupInformation);
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("returned", RemotableServer.SetSessionInterface(null, -1)));
+
+                Assert.Equal("", domain.GetData("returned"));
             }
         }
 

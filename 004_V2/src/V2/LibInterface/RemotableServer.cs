@@ -78,6 +78,7 @@ namespace LibInterface
                     }
 
                     //Success if this line is reached
+                    returnString = "";
                     break;
                 }
             }
