@@ -98,10 +98,19 @@ namespace LibInterface
             return SetRecieved;
         }
 
+        //Assembly.Load raises the event again for a name it cannot find: that call is answered with null
+        [ThreadStatic]
+        static bool resolving;
+
         public static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
+            if (resolving)
+            {
+                return null;
+            }
             try
             {
+                resolving = true;
                 Assembly Ass = Assembly.Load(args.Name);
                 if (Ass != null)
                 {
@@ -117,6 +126,10 @@ namespace LibInterface
                 string[] parts = args.Name.Split(',');
                 string file = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + parts[0].Trim() + ".dll";
                 return System.Reflection.Assembly.LoadFrom(file);
+            }
+            finally
+            {
+                resolving = false;
             }
 
         }
