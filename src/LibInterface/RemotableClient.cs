@@ -111,15 +111,7 @@ namespace LibInterface
             try
             {
                 resolving = true;
-                Assembly Ass = Assembly.Load(args.Name);
-                if (Ass != null)
-                {
-                    return Ass;
-                }
-                else
-                {
-                    return null;
-                }
+                return Assembly.Load(args.Name);
             }
             catch
             {
