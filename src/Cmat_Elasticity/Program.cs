@@ -111,14 +111,14 @@ namespace Cmat_Elasticity
 
             for (int point = 0; point < iNumberOfPoints; point++)
             {
-                double[] tempSxx = new double[iNumberOfTimeSteps * 3];
+                double[] tempStress = new double[iNumberOfTimeSteps * 3];
                 for (int time = 0; time < iNumberOfTimeSteps; time++)
                 {
-                    tempSxx[time * 3] = Sxx[time, point];
-                    tempSxx[time * 3 + 1] = Syy[time, point];
-                    tempSxx[time * 3 + 2] = Sxy[time, point];
+                    tempStress[time * 3] = Sxx[time, point];
+                    tempStress[time * 3 + 1] = Syy[time, point];
+                    tempStress[time * 3 + 2] = Sxy[time, point];
                 }
-                DataToSollaVex.SetVector_byArray(point, xindex, yindex, xyindex, tempSxx);
+                DataToSollaVex.SetVector_byArray(point, xindex, yindex, xyindex, tempStress);
             }
         }
 
@@ -192,9 +192,9 @@ namespace Cmat_Elasticity
 
             double[] dTimeVals = new double[iNumberOfTimeSteps];
 
-            for (int point = 0; point < iNumberOfTimeSteps; point++)
+            for (int step = 0; step < iNumberOfTimeSteps; step++)
             {
-                dTimeVals[point] = DataFromSollaVex.GetConstantValue(point, time);
+                dTimeVals[step] = DataFromSollaVex.GetConstantValue(step, time);
             }
         }
     }
